@@ -129,9 +129,9 @@ namespace SYVILIA.MediaPlayerControl
 	/// </summary>
 			public void cmdFF()
 			{
-				// Only moves on when the selection is not the last row. The new selection comes
-				// from CurrentTrack + 1, not from SelectedIndex + 1, so the two must agree.
-				if(!ChangingTrackOrder&&oLstFiles.SelectedIndex!=oLstFiles.Items.Count-1&&oLstFiles.SelectedIndex<oLstFiles.Items.Count)
+				// Only moves on when the current track is not the last row. The new selection
+				// comes from CurrentTrack + 1.
+				if(!ChangingTrackOrder&&CurrentTrack<oLstFiles.Items.Count-1)
 				{
 					// With MultiExtended selection, setting SelectedIndex adds to the selection.
 					// Clearing it to -1 first leaves only the new track selected, so getNewTrack
@@ -154,7 +154,7 @@ namespace SYVILIA.MediaPlayerControl
 			public void cmdREW()
 			{
 
-				if(!ChangingTrackOrder&&oLstFiles.SelectedIndex>0)
+				if(!ChangingTrackOrder&&CurrentTrack>0)
 				{
 					oLstFiles.SelectedIndex = -1;
 					CurrentTrack--;
@@ -235,10 +235,8 @@ namespace SYVILIA.MediaPlayerControl
 					{
 						dirInf = new System.IO.DirectoryInfo(path);
 
-						// This equality only holds when Directory is the only attribute set. A
-						// folder that also carries another attribute, such as ReadOnly or Hidden,
-						// is not opened here.
-						if(dirInf.Attributes == System.IO.FileAttributes.Directory)
+						// Exists is true only for a folder, whatever other attributes it carries.
+						if(dirInf.Exists)
 						{
 							System.IO.FileInfo[]		files1;
 							System.IO.DirectoryInfo[]	directories;
@@ -796,7 +794,7 @@ namespace SYVILIA.MediaPlayerControl
 						{
 							// Answering Yes replaces the current list and does not add to it.
 							// addFiles then keeps only the tracks that pass the online check.
-							oLstFiles.Items.Clear();
+							cmdCLEAR();
 							XMLReadWrite xmlLoad = new XMLReadWrite();
 							xmlLoad.ReadXMLTrackList(oFileBrowser1.FileName);
 							System.String[] strFiles = xmlLoad.getXMLReadFiles;
@@ -843,10 +841,9 @@ namespace SYVILIA.MediaPlayerControl
 
 			private void uctMediaPlayer_Resize(object sender, System.EventArgs e)
 			{
-				// The left panel takes 60% of the player width plus the list width. The integer
-				// division comes first, so 1000 px gives 1000/100*60 = 600, and 1050 px also gives
-				// 10*60 = 600.
-				this.oPnlMainL.Width = (this.oMMPlayer.Width+this.oLstFiles.Width)/100*60;
+				// The left panel takes 60% of the player width plus the list width. The product
+				// comes first, so 1050 px gives 630.
+				this.oPnlMainL.Width = (this.oMMPlayer.Width+this.oLstFiles.Width)*60/100;
 				this.oSplit1v.Location = new Point(oPnlMainL.Top+1,oPnlMainL.Left+1);
 			}
 
@@ -1003,13 +1000,12 @@ namespace SYVILIA.MediaPlayerControl
 					try
 					{
 						string URl = ((TrackObjects.MP3ListItem)oLstFiles.SelectedItem).URL.ToString();
+						CurrentTrack = oLstFiles.SelectedIndex;
 				
 						// A track that fails the online check is skipped by cmdFF. If cmdFF cannot
 						// advance because this is the last row, nothing plays.
 						if(trResolve.checkFileIsOnline(URl))
 						{							
-							CurrentTrack = oLstFiles.SelectedIndex;
-
 							oMMPlayer.URL = URl;
 							this.oMMPlayer.Ctlcontrols.play();
 
@@ -1046,6 +1042,8 @@ namespace SYVILIA.MediaPlayerControl
 
 				// The item is inserted two below, then the original is removed. For item 3 it is
 				// inserted at 5, and removing 3 leaves it at 4.
+				if(CurrentTrack == item) CurrentTrack = item+1;
+				else if(CurrentTrack == item+1) CurrentTrack = item;
 				oLstFiles.Items.Insert(item+2,oLstFiles.Items[item]);
 				oLstFiles.Items.RemoveAt(item);
 
@@ -1058,10 +1056,14 @@ namespace SYVILIA.MediaPlayerControl
 				ChangingTrackOrder = true;
 				if(item == 0) return; // can not mode up any more
 
-				// Inserting at item-1 pushes the original down one, so it is then removed from
-				// item+1. For item 3 it is inserted at 2 and removed from 4.
-				oLstFiles.Items.Insert(item-1,oLstFiles.Items[item]);
-				oLstFiles.Items.RemoveAt(item+1);
+				// Taking the row out before inserting it at item-1 leaves the rows below with their
+				// indices and selections, whether the ListBox shifts selected indices (.NET) or
+				// not (Mono), so each selected row is moved once.
+				if(CurrentTrack == item) CurrentTrack = item-1;
+				else if(CurrentTrack == item-1) CurrentTrack = item;
+				object track = oLstFiles.Items[item];
+				oLstFiles.Items.RemoveAt(item);
+				oLstFiles.Items.Insert(item-1,track);
 
 				ChangingTrackOrder = false;
 				// This adds to the existing selection. The buttons' loops read SelectedIndices

@@ -1,0 +1,33 @@
+// Stand-in for the Windows Media Player type library (WMPLib): see README.md. It holds only the
+// types and members that uctMediaPlayer calls, and plays nothing.
+namespace WMPLib
+{
+	public enum WMPPlayState
+	{
+		wmppsStopped = 1,
+		wmppsPlaying = 3
+	}
+
+	public interface IWMPControls
+	{
+		double currentPosition { get; set; }
+		void play();
+		void stop();
+	}
+
+	public interface IWMPMedia
+	{
+		double duration { get; }
+		string sourceURL { get; }
+	}
+
+	public interface IWMPMedia2 : IWMPMedia
+	{
+		IWMPErrorItem Error { get; }
+	}
+
+	public interface IWMPErrorItem
+	{
+		int errorCode { get; }
+	}
+}
