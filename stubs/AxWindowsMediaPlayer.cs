@@ -98,11 +98,7 @@ namespace AxWMPLib
 			}
 		}
 
-		double IWMPControls.currentPosition
-		{
-			get { return position; }
-			set { position = value; }
-		}
+		double IWMPControls.currentPosition { get { return position; } }
 
 		void IWMPControls.play()
 		{

@@ -10,7 +10,7 @@ namespace WMPLib
 
 	public interface IWMPControls
 	{
-		double currentPosition { get; set; }
+		double currentPosition { get; }
 		void play();
 		void stop();
 	}
