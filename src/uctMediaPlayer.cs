@@ -83,10 +83,15 @@ namespace SYVILIA.MediaPlayerControl
 			private bool allowPopup = false;
 			/// <summary>
 			/// Set by MediaChange only when the new media's position is still at zero. The next
-			/// Stopped state then moves on to the next track once, which gives auto-advance at the
-			/// end of a track.
+			/// Stopped state that follows MediaEnded then moves on to the next track once, which
+			/// gives auto-advance at the end of a track.
 			/// </summary>
 			private bool allowFF = false;
+			/// <summary>
+			/// Set by the MediaEnded state and cleared by the Stopped state that follows it. A stop
+			/// by the user or by cmdSTOP comes without MediaEnded.
+			/// </summary>
+			private bool mediaEnded = false;
 			private syviLia.MiscFormComponents.MenuIcons oMnuIcons;
 			private System.Windows.Forms.Button oBtnSaveTracklist;
 			private System.Windows.Forms.Button oBtnLoadTracklist;
@@ -702,8 +707,10 @@ namespace SYVILIA.MediaPlayerControl
 					if(oLstFiles.SelectedIndex == -1) return;
 
 					// Playback is stopped and the flag is raised before rows are removed, so
-					// selection changes during removal do not load a track.
+					// selection changes during removal do not load a track. No track is current
+					// until getNewTrack plays the first row that is left.
 					ChangingTrackOrder = true;
+					CurrentTrack = -1;
 					oMMPlayer.Ctlcontrols.stop();
 					for(int i=oLstFiles.Items.Count-1; i>-1; i--)  // move from the end to avoid messing up the indexes
 					{
@@ -715,7 +722,7 @@ namespace SYVILIA.MediaPlayerControl
 					{
 						oLstFiles.SelectedIndex = 0;
 						// After a delete, the first row is selected and played. CurrentTrack is
-						// reset by getNewTrack.
+						// set by getNewTrack.
 						getNewTrack();
 					}
 				}
@@ -900,10 +907,10 @@ namespace SYVILIA.MediaPlayerControl
 					// now draw the text
 					if(e.Index==this.CurrentTrack)
 					{
-						// A new bold Font is made on every paint of the current row.
-						Font FontStyle1 = new System.Drawing.Font(FontStyle.FontFamily.GetName(0), FontStyle.Size, System.Drawing.FontStyle.Bold);
-
-						e.Graphics.DrawString(oLstFiles.Items[e.Index].ToString(), FontStyle1, FontBrush,new Point(trackItem.Width+5,e.Bounds.Y));
+						// A new bold Font is made on every paint of the current row, and disposed
+						// once the row is drawn.
+						using(Font FontStyle1 = new System.Drawing.Font(FontStyle.FontFamily.GetName(0), FontStyle.Size, System.Drawing.FontStyle.Bold))
+							e.Graphics.DrawString(oLstFiles.Items[e.Index].ToString(), FontStyle1, FontBrush,new Point(trackItem.Width+5,e.Bounds.Y));
 					}
 					else
 					{
@@ -941,19 +948,23 @@ namespace SYVILIA.MediaPlayerControl
 
 			private void oMMPlayer_PlayStateChange(object sender, AxWMPLib._WMPOCXEvents_PlayStateChangeEvent e)
 			{
-				// Only Stopped is handled. Stopped is used as the signal that a track has ended
-				// when allowFF is set.
+				// Stopped is the signal that a track has ended only when allowFF is set and
+				// MediaEnded came before it; a stopped track stays stopped.
 				WMPLib.WMPPlayState s = (WMPLib.WMPPlayState)e.newState;
 				switch (s)
 				{
+					case WMPLib.WMPPlayState.wmppsMediaEnded:
+						mediaEnded = true;
+						break;
 					case WMPLib.WMPPlayState.wmppsStopped:
-						if(allowFF)
+						if(allowFF&&mediaEnded)
 						{
 							cmdFF();
 							// Cleared after one skip, so one stop can advance the list by only one
 							// track.
 							allowFF = false;
 						}
+						mediaEnded = false;
 						break;
 					default:
 						break;

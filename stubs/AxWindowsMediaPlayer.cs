@@ -108,12 +108,18 @@ namespace AxWMPLib
 			RaisePlayState(WMPPlayState.wmppsPlaying);
 		}
 
+		/// <summary>
+		/// Stopping a track that plays raises the Stopped state, whether the user stops it or it
+		/// has ended.
+		/// </summary>
 		void IWMPControls.stop()
 		{
+			bool wasPlaying = playing;
 			playing = false;
 			clock.Stop();
 			position = 0;
 			Invalidate();
+			if (wasPlaying) RaisePlayState(WMPPlayState.wmppsStopped);
 		}
 
 		void ISupportInitialize.BeginInit() { }
@@ -125,8 +131,8 @@ namespace AxWMPLib
 			position += clock.Interval / 1000.0;
 			if (position >= media.duration)
 			{
+				RaisePlayState(WMPPlayState.wmppsMediaEnded);
 				((IWMPControls)this).stop();
-				RaisePlayState(WMPPlayState.wmppsStopped);
 			}
 		}
 

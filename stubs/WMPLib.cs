@@ -5,7 +5,8 @@ namespace WMPLib
 	public enum WMPPlayState
 	{
 		wmppsStopped = 1,
-		wmppsPlaying = 3
+		wmppsPlaying = 3,
+		wmppsMediaEnded = 8
 	}
 
 	public interface IWMPControls

@@ -172,6 +172,12 @@ namespace MediaPlayerControl.Tests
 				Assert.Equal(new[] { paths[0], paths[3] }, host.Player.getTrackList());
 				Assert.Equal(paths[0], host.Media.URL);
 				Assert.Equal(0, host.CurrentTrack);
+
+				Application.DoEvents();   // the player's events for a.mp3 arrive before the rows go
+				host.Select(0, 1);
+				host.Call("oLstFiles_KeyDown", host.List, new KeyEventArgs(Keys.Delete));
+				Assert.Empty(host.Player.getTrackList());
+				Assert.Equal(-1, host.CurrentTrack);
 			}
 		}
 
