@@ -865,19 +865,19 @@ namespace SYVILIA.MediaPlayerControl
 
 					// Then draw the color in the rectangle:
 					Brush FontBrush = Brushes.Black;
-					Font FontStyle = e.Font; 
+					Font textFont = e.Font; 
 
 					//store the image we are using to display the gui choice
-					System.Drawing.Image offlinegui =  this.oImgMmGui.Images[e.Index];
+					System.Drawing.Image guiImage =  this.oImgMmGui.Images[e.Index];
 
 					//first draw the main image
-					e.Graphics.DrawImage(offlinegui,new Point(e.Bounds.X,e.Bounds.Y));
+					e.Graphics.DrawImage(guiImage,new Point(e.Bounds.X,e.Bounds.Y));
 
 					// now draw the text
-					e.Graphics.DrawString(oCmbMmGui.Items[e.Index].ToString(), FontStyle, FontBrush,new Point(offlinegui.Width+5,e.Bounds.Y+2));
+					e.Graphics.DrawString(oCmbMmGui.Items[e.Index].ToString(), textFont, FontBrush,new Point(guiImage.Width+5,e.Bounds.Y+2));
 
 					//redraw the image so the text does not go under the gui image
-					e.Graphics.DrawImage(offlinegui,new Point(e.Bounds.X,e.Bounds.Y));
+					e.Graphics.DrawImage(guiImage,new Point(e.Bounds.X,e.Bounds.Y));
 
 					// Draw the focus rectangle.
 					e.DrawFocusRectangle();
@@ -896,7 +896,7 @@ namespace SYVILIA.MediaPlayerControl
 
 					// Then draw the color in the rectangle:
 					Brush FontBrush = Brushes.Black;
-					Font FontStyle = e.Font; 
+					Font textFont = e.Font; 
 
 					//store the image we are using to display
 					System.Drawing.Image trackItem =  this.oImgTrackItems.Images[0];
@@ -909,12 +909,12 @@ namespace SYVILIA.MediaPlayerControl
 					{
 						// A new bold Font is made on every paint of the current row, and disposed
 						// once the row is drawn.
-						using(Font FontStyle1 = new System.Drawing.Font(FontStyle.FontFamily.GetName(0), FontStyle.Size, System.Drawing.FontStyle.Bold))
-							e.Graphics.DrawString(oLstFiles.Items[e.Index].ToString(), FontStyle1, FontBrush,new Point(trackItem.Width+5,e.Bounds.Y));
+						using(Font boldFont = new System.Drawing.Font(textFont.FontFamily.GetName(0), textFont.Size, System.Drawing.FontStyle.Bold))
+							e.Graphics.DrawString(oLstFiles.Items[e.Index].ToString(), boldFont, FontBrush,new Point(trackItem.Width+5,e.Bounds.Y));
 					}
 					else
 					{
-						e.Graphics.DrawString(oLstFiles.Items[e.Index].ToString(), FontStyle, FontBrush,new Point(trackItem.Width+5,e.Bounds.Y));
+						e.Graphics.DrawString(oLstFiles.Items[e.Index].ToString(), textFont, FontBrush,new Point(trackItem.Width+5,e.Bounds.Y));
 					}
 
 
