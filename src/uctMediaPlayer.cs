@@ -1010,19 +1010,19 @@ namespace SYVILIA.MediaPlayerControl
 				{
 					try
 					{
-						string URl = ((TrackObjects.MP3ListItem)oLstFiles.SelectedItem).URL.ToString();
+						string url = ((TrackObjects.MP3ListItem)oLstFiles.SelectedItem).URL;
 						CurrentTrack = oLstFiles.SelectedIndex;
 				
 						// A track that fails the online check is skipped by cmdFF. If cmdFF cannot
 						// advance because this is the last row, nothing plays.
-						if(trResolve.checkFileIsOnline(URl))
+						if(trResolve.checkFileIsOnline(url))
 						{							
-							oMMPlayer.URL = URl;
+							oMMPlayer.URL = url;
 							this.oMMPlayer.Ctlcontrols.play();
 
 							// The host is told only after URL and play have been set, and only for
 							// a track that passed the online check.
-							CurrentMediaTrackEventArgs e = new CurrentMediaTrackEventArgs(URl);
+							CurrentMediaTrackEventArgs e = new CurrentMediaTrackEventArgs(url);
 							OnCurrentMediaTrack(e);
 
 
