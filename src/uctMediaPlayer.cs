@@ -975,7 +975,6 @@ namespace SYVILIA.MediaPlayerControl
 			private void oMMPlayer_MediaChange(object sender, AxWMPLib._WMPOCXEvents_MediaChangeEvent e)
 			{
 				double currentpos =  this.oMMPlayer.Ctlcontrols.currentPosition;
-				double currentMediaLength = this.oMMPlayer.currentMedia.duration;
             
 				// Ceiling of 0.000 is 0, so this is true only when currentpos is 0 or negative. A
 				// position of 0.2 gives a ceiling of 1 and does not arm auto-advance.

@@ -72,8 +72,6 @@ namespace AxWMPLib
 
 		public IWMPControls Ctlcontrols { get { return this; } }
 
-		public IWMPMedia currentMedia { get { return media; } }
-
 		public string URL
 		{
 			get { return url; }

@@ -18,7 +18,6 @@ namespace WMPLib
 
 	public interface IWMPMedia
 	{
-		double duration { get; }
 		string sourceURL { get; }
 	}
 
