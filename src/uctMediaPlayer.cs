@@ -243,17 +243,17 @@ namespace SYVILIA.MediaPlayerControl
 						// Exists is true only for a folder, whatever other attributes it carries.
 						if(dirInf.Exists)
 						{
-							System.IO.FileInfo[]		files1;
+							System.IO.FileInfo[]		folderFiles;
 							System.IO.DirectoryInfo[]	directories;
 
 							// Passes both files and subfolders to a recursive call, so a dropped
 							// folder is walked to any depth.
-							files1 = dirInf.GetFiles();
+							folderFiles = dirInf.GetFiles();
 							directories = dirInf.GetDirectories();
 
 
 							System.Collections.ArrayList	files_and_directories = new System.Collections.ArrayList();
-							for(int f = 0;f<files1.Length;f++) files_and_directories.Add(files1[f].FullName);
+							for(int f = 0;f<folderFiles.Length;f++) files_and_directories.Add(folderFiles[f].FullName);
 							for(int d = 0;d<directories.Length;d++) files_and_directories.Add(directories[d].FullName);
 
 							System.String[] strFiles = (System.String[])files_and_directories.ToArray(typeof(System.String));
@@ -749,11 +749,11 @@ namespace SYVILIA.MediaPlayerControl
 
 					if (returnresult == DialogResult.OK)
 					{
-						System.IO.FileInfo dirInf = new System.IO.FileInfo(oSaveFileBrowser1.FileName);
+						System.IO.FileInfo fileInfo = new System.IO.FileInfo(oSaveFileBrowser1.FileName);
 
 						// The dialog filter does not stop a typed name with another extension, so
 						// the extension is checked again here.
-						if(!dirInf.Extension.ToLower().Equals(".xml"))
+						if(!fileInfo.Extension.ToLower().Equals(".xml"))
 						{
 							MessageBox.Show("Problem with MediaPlayer Control SaveTracklist \r\n\r\n\r\n" +
 								" The saved tracklist file must be an XML file, please retry", "XML Tracklist Save ERROR", 
@@ -781,9 +781,9 @@ namespace SYVILIA.MediaPlayerControl
 
 				if (returnresult == DialogResult.OK)
 				{
-					System.IO.FileInfo dirInf = new System.IO.FileInfo(oFileBrowser1.FileName);
+					System.IO.FileInfo fileInfo = new System.IO.FileInfo(oFileBrowser1.FileName);
 
-					if(!dirInf.Extension.ToLower().Equals(".xml"))
+					if(!fileInfo.Extension.ToLower().Equals(".xml"))
 					{
 						MessageBox.Show("Problem with MediaPlayer Control LoadTracklist \r\n\r\n\r\n" +
 							" The requested tracklist file must be an XML file, please retry", "XML Tracklist Load ERROR", 
